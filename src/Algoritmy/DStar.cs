@@ -193,13 +193,13 @@ namespace SimulacniProstredi.Algoritmy
                                     if (edge.GetOutVertex.VertexData.Equals(inVertex.VertexData)) BackConnection = true;
                                 }
                                 if(!BackConnection)
-                                    AlreadyExpanded.ConnectVertex(inVertex, new EdgeData_Heuristic(1));
+                                    AlreadyExpanded.ConnectVertex(inVertex, new EdgeData_Heuristic(1), false);
                             }
                             else
                             {
                                
 
-                                NewVertex.ConnectVertex(inVertex, new EdgeData_Heuristic(1));
+                                NewVertex.ConnectVertex(inVertex, new EdgeData_Heuristic(1), false);
                                 // The start vertex made in the constructor is swapped for the
                                 // graph's own vertex once it is reached, so tag checks on Start
                                 // see the search's state.
@@ -224,14 +224,14 @@ namespace SimulacniProstredi.Algoritmy
                                     if (edge.GetOutVertex.VertexData.Equals(inVertex.VertexData)) BackConnection = true;
                                 }
                                 if(!BackConnection)
-                                    AlreadyExpanded.ConnectVertex(inVertex, new EdgeData_Heuristic(maxkey));
+                                    AlreadyExpanded.ConnectVertex(inVertex, new EdgeData_Heuristic(maxkey), false);
 
 
                             }
                             else
                             {
 
-                                NewVertex.ConnectVertex(inVertex, new EdgeData_Heuristic(maxkey));
+                                NewVertex.ConnectVertex(inVertex, new EdgeData_Heuristic(maxkey), false);
                                 AllNodesList.Add(NewVertex);
                             }
                         }

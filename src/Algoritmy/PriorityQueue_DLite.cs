@@ -1,5 +1,4 @@
 using SimulacniProstredi.Grafy;
-using SimulacniProstredi.Robot;
 using System;
 using System.Collections.Generic;
 using System.Linq;

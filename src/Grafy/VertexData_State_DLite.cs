@@ -7,7 +7,7 @@ namespace SimulacniProstredi.Grafy
     /// <summary>
     /// Data stavu vrcholu pro algoritmus D*-Lite.
     /// </summary>
-    public class VertexData_State_DLite : IEquatable<VertexData_State_DLite>
+    public class VertexData_State_DLite : IEquatable<VertexData_State_DLite>, IComparable<VertexData_State_DLite>
     {
         #region GLOBALVARIABLES
         private double x;
@@ -73,6 +73,14 @@ namespace SimulacniProstredi.Grafy
                 }
 
             return nvert;
+        }
+
+        /// <summary>
+        /// Ordering of states is unsupported; any sort through IComparable throws.
+        /// </summary>
+        int IComparable<VertexData_State_DLite>.CompareTo(VertexData_State_DLite other)
+        {
+            throw new NotSupportedException();
         }
 
         /// <summary>

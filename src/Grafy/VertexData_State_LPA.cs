@@ -7,7 +7,7 @@ namespace SimulacniProstredi.Grafy
     /// <summary>
     /// Data stavu vrcholu pro algoritmus LPA*.
     /// </summary>
-    public class VertexData_State_LPA : IEquatable<VertexData_State_LPA>
+    public class VertexData_State_LPA : IEquatable<VertexData_State_LPA>, IComparable<VertexData_State_LPA>
     {
         #region GLOBALVARIABLES
         /// <summary>
@@ -109,6 +109,14 @@ namespace SimulacniProstredi.Grafy
                 }
 
             return nvert;
+        }
+
+        /// <summary>
+        /// Ordering of states is unsupported; any sort through IComparable throws.
+        /// </summary>
+        int IComparable<VertexData_State_LPA>.CompareTo(VertexData_State_LPA other)
+        {
+            throw new NotSupportedException();
         }
 
         /// <summary>
