@@ -500,16 +500,16 @@ namespace SimulacniProstredi.Algoritmy
         }
 
         /// <summary>
-        /// Follows backpointers from the goal and puts each vertex in front, so the list runs from
-        /// the goal's last ancestor to the goal. The vertex without a backpointer ends the loop and
-        /// is not added.
+        /// Follows backpointers from the start toward the goal and appends each vertex, so the list
+        /// runs from the start end to the goal end. The goal, which has no backpointer, ends the
+        /// loop and is not added.
         /// </summary>
         void ReconstructPath()
         {
-            for (Vertex<VertexData_State_Dstar, EdgeData_Heuristic> i = Goal; i.VertexData.GetBackpointer != null; i = i.VertexData.GetBackpointer)
+            for (Vertex<VertexData_State_Dstar, EdgeData_Heuristic> i = Start; i.VertexData.GetBackpointer != null; i = i.VertexData.GetBackpointer)
             {
 
-                Solution.Insert(0, i);
+                Solution.Add(i);
                 
             }
         }
