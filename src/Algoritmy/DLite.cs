@@ -350,8 +350,8 @@ namespace SimulacniProstredi.Algoritmy
         /// <summary>
         /// Greedy walk from Solution[0]. Each step picks the successor with the smallest rhs whose
         /// edge is not blocked and which is not already in Solution, so the walk cannot revisit a
-        /// cell. It stops silently when no such successor exists. Each step inserts the current
-        /// vertex at the front of the list.
+        /// cell. It stops silently when no such successor exists. Each step appends the current
+        /// vertex, so the list runs from the start end toward the goal.
         /// </summary>
         void ReconstructPath()
         {
@@ -381,7 +381,7 @@ namespace SimulacniProstredi.Algoritmy
                     return;
 
                 }
-                Solution.Insert(0, (TempVertex));
+                Solution.Add(TempVertex);
 
                 TempVertex = TempVertex.GetOutputEdges[MinIndex].GetIntoVertex;
 

@@ -78,7 +78,7 @@ namespace SimulacniProstredi.Sceny
                     {
                         StreamWriter sw = new StreamWriter(fileStream);
 
-                        for (int i = 0; i < StorePoints.Count-1; i++)
+                        for (int i = 0; i < StorePoints.Count; i++)
                         {
                             sw.WriteLine(string.Format("X: {0} Y: {1}", Convert.ToString(StorePoints[i].X), Convert.ToString(StorePoints[i].Y)));                        
                         }
