@@ -342,8 +342,9 @@ namespace SimulacniProstredi.Sceny
         /// </summary>
         public bool CheckStartParameters()
         {
-            // Always returns true, so every Use* method runs unconditionally.
-            return true;
+            // Both Start and Goal must be placed. An unplaced point is Point.Empty (0,0), which is
+            // never a valid cell: every planner keeps to cells with both coordinates above 0.
+            return !Start.IsEmpty && !Goal.IsEmpty;
         }
 
         #endregion
