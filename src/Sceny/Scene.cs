@@ -431,8 +431,7 @@ namespace SimulacniProstredi.Sceny
 
             if (this.CheckStartParameters())
             {
-                // Unlike the other methods, this one does not re-alias GridBmpWithPath. It draws
-                // into whatever bitmap that field currently refers to.
+                GridBmpWithPath = GridBmpNoPath;
                 this.CreateLattice();
                 DStar dStarSearch = new DStar(this);
                 // MoveRobot must run before the Return* calls, which read the results it produces.
