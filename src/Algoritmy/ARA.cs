@@ -331,6 +331,7 @@ namespace SimulacniProstredi.Algoritmy
 
                 ComputePath();
 
+                Solution = new List<Vertex<VertexData_State_ARA, EdgeData_Heuristic>>();
                 Solution.Add(this.Goal);
 
                 ReconstructPath();
