@@ -57,11 +57,11 @@ namespace SimulacniProstredi
 
         /// <summary>
         /// Planovac dostane mapu tak, jak ji uzivatel vidi (ram, prekazky, polygony), a mapa pak
-        /// ukaze vysledek s cestou.
+        /// ukaze vysledek s cestou. Bez startu a cile zustane mapa, jak byla.
         /// </summary>
         private void Plan(Action<Label, Label, Label> inPlanner)
         {
-            scene.GridBmpNoPath = new Bitmap(pictureBox1.Image);
+            scene.GridBmpNoPath = scene.GridBmpWithPath = new Bitmap(pictureBox1.Image);
             inPlanner(lblLenghtofPath, lblNumberOfStates, lblNumberOfNewStates);
             pictureBox1.Image = scene.GridBmpWithPath;
         }

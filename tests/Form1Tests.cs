@@ -52,6 +52,9 @@ namespace SimulacniProstredi.Tests
                 Raise(map, "OnMouseUp", MouseButtons.Left, 115, 115);
                 Find<RadioButton>("radioStart").Checked = true;
                 Raise(map, "OnMouseDown", MouseButtons.Left, 100, 100);
+                Find<Button>("btnAStar").PerformClick(); // no goal yet: nothing happens
+                Assert.Equal("0", Find<Label>("lblLenghtofPath").Text);
+                Assert.True(HasColor(map.Image, Scene.ObstacleColor, 0, 350));
                 Find<RadioButton>("radioGoal").Checked = true;
                 Raise(map, "OnMouseDown", MouseButtons.Left, 130, 100);
                 Assert.True(HasColor(map.Image, Scene.StartMarkColor, 99, 99));
