@@ -94,6 +94,24 @@ namespace SimulacniProstredi.Tests
         }
 
         [Fact]
+        public void ShowStatesColoursTheSearchedStates()
+        {
+            Func<bool, int> searchedPixels = show =>
+            {
+                Scene scene = WalledScene();
+                scene.ShowStates = show;
+                Plan(scene, "A*");
+                int n = 0;
+                for (int x = 0; x < 40; x++)
+                    for (int y = 0; y < 40; y++)
+                        if (scene.GridBmpWithPath.GetPixel(x, y).ToArgb() == Scene.NewlySearchedColor.ToArgb()) n++;
+                return n;
+            };
+            Assert.Equal(0, searchedPixels(false));
+            Assert.True(searchedPixels(true) > 100);
+        }
+
+        [Fact]
         public void AnytimeImprovesUntilEndedAndNeverLengthensThePath()
         {
             Scene scene = WalledScene();
