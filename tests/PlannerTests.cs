@@ -69,7 +69,7 @@ namespace SimulacniProstredi.Tests
             AssertPathAround(path, map);
             Assert.Equal(path.Count.ToString(), lblLenghtofPath.Text);
             Assert.True(int.Parse(lblNumberOfStates.Text) > 0);
-            Assert.True(int.Parse(lblNumberOfNewStates.Text) >= 0);
+            Assert.True(int.Parse(lblNumberOfNewStates.Text) > 0);
             Assert.Equal(Scene.PathColor.ToArgb(), scene.GridBmpWithPath.GetPixel(path[2].X, path[2].Y).ToArgb());
         }
 

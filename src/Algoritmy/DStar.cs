@@ -139,6 +139,7 @@ namespace SimulacniProstredi.Algoritmy
         void Insert(Vertex<VertexData_State_Dstar, EdgeData_Heuristic> inVertex, int Hnew)
         {
             Open.Remove(inVertex);
+            if (inVertex.VertexData.GetTag != 1) CurrentNodesList.Add(inVertex);
             if (inVertex.VertexData.GetTag == 0) inVertex.VertexData.key = Hnew;
             else if (inVertex.VertexData.GetTag == 1) inVertex.VertexData.key = Math.Min(inVertex.VertexData.key, Hnew);
             else if (inVertex.VertexData.GetTag == 2) inVertex.VertexData.key = Math.Min(inVertex.VertexData.GetH, Hnew);
