@@ -96,7 +96,7 @@ namespace SimulacniProstredi
             if (GetOutputEdges.Count() != 0)
             {
                 //vymazani vystupnich hran
-                foreach (Edge<inDataV, inDataE> item in GetOutputEdges)
+                foreach (Edge<inDataV, inDataE> item in GetOutputEdges.ToList())
                 {
                     //vymazani outputEdge v odchazejicim vertexu pomoci Outvertexu v edge
                     item.GetOutVertex.OutputEdges.Remove(item);
@@ -114,11 +114,6 @@ namespace SimulacniProstredi
 
                     //vymazani edge ze seznamu OutputEdges pro tento Vertex
                     item.RemoveEdge();
-
-                    if (GetOutputEdges != null)
-                    {
-                        break;
-                    }
                 }
             }
             //pokud je hrana pouze vstupni a jedna se o nejaky list, smaze ho
@@ -170,6 +165,8 @@ namespace SimulacniProstredi
 
         public bool FindIt(int inDepth, Vertex<inDataV, inDataE> WantedVertex, List<Edge<inDataV, inDataE>> Path)
         {
+            // The wanted vertex lies deeper than the allowed number of levels.
+            if (inDepth < 0) return false;
             // Each vertex is entered at most once per search, which stops recursion on cycles. A
             // vertex left flagged by an earlier search reports false until ClearSearchedVertexes
             // runs.
@@ -393,13 +390,14 @@ namespace SimulacniProstredi
         {
             foreach (var item in this.GetOutputEdges)
             {
-                // Compares the edge's source vertex id, and returns from the first output edge,
-                // either with it or with the result of searching below its target.
+                // Compares the edge's source vertex id; when nothing is found below its target,
+                // the next output edge is tried.
                 if (item.GetOutVertex.ID.Equals(vid)) 
                 {
                     return item;
                 }
-                return item.GetIntoVertex.FindEdge_VertexId(vid);
+                var found = item.GetIntoVertex.FindEdge_VertexId(vid);
+                if (found != null) return found;
             }
             return null;
         }
@@ -414,13 +412,13 @@ namespace SimulacniProstredi
         {
             foreach (var item in this.GetOutputEdges)
             {
-                // Only the first output edge and the chain below it are examined, because both
-                // branches return.
+                // Each output edge and the branch below it are examined in order.
                 if (item.ID.Equals(vid))
                 {
                     return item;
                 }
-                return item.GetIntoVertex.FindEdge_EdgeId(vid);
+                var found = item.GetIntoVertex.FindEdge_EdgeId(vid);
+                if (found != null) return found;
             }
             return null;
         }
@@ -430,7 +428,7 @@ namespace SimulacniProstredi
         /// </summary>
         /// <param name="vdata">Hodnota hledane edge</param>
         /// <returns>Nalezena Edge</returns>
-        public bool FindEdge_EdgeData(inDataE vdata, int depth, Edge<inDataV, inDataE> Edge)
+        public bool FindEdge_EdgeData(inDataE vdata, int depth, ref Edge<inDataV, inDataE> Edge)
         {
             // Checks output edges in order and returns true on the first whose data equals vdata.
             foreach (var item in this.GetOutputEdges)
@@ -441,11 +439,10 @@ namespace SimulacniProstredi
                     return true;
                 }
 
-                // Depth bounds the recursion: at 0 only the first edge is checked before
-                // returning.
-                if (depth > 0)
+                // Depth bounds the recursion: at 0 only this vertex's output edges are checked.
+                if (depth > 0 && item.GetIntoVertex.FindEdge_EdgeData(vdata, depth - 1, ref Edge))
                 {
-                    return this.FindEdge_EdgeData(vdata, depth - 1, Edge);
+                    return true;
                 }
 
             }
@@ -457,7 +454,7 @@ namespace SimulacniProstredi
         /// </summary>
         /// <param name="vdata">Hodnota hledane edge</param>
         /// <returns>Nalezena Edge</returns>
-        public bool FindEdge_EdgeData_backwards(inDataE vdata, int depth, Edge<inDataV, inDataE> Edge)
+        public bool FindEdge_EdgeData_backwards(inDataE vdata, int depth, ref Edge<inDataV, inDataE> Edge)
         {
             // Same as the forward version but over input edges.
             foreach (var item in this.GetInputEdges)
@@ -468,9 +465,9 @@ namespace SimulacniProstredi
                     return true;
                 }
 
-                if (depth > 0)
+                if (depth > 0 && item.GetOutVertex.FindEdge_EdgeData_backwards(vdata, depth - 1, ref Edge))
                 {
-                    return this.FindEdge_EdgeData_backwards(vdata, depth - 1, Edge);
+                    return true;
                 }
 
             }

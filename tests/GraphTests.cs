@@ -62,5 +62,43 @@ namespace SimulacniProstredi.Tests
             Assert.Empty(child.GetOutputEdges);
             Assert.Empty(leaf.GetInputEdges);
         }
+
+        [Fact]
+        public void SearchesAndRemovalCoverEveryBranch()
+        {
+            // top -> root; root -> a -> a1 (costs 1, 3) and root -> b -> b1 (costs 2, 4)
+            var root = new V(Cell(0));
+            var top = new V(Cell(9));
+            root.ConnectVertex(top, new EdgeData_Heuristic(1), false);
+            root.AddVertex(Cell(1), new EdgeData_Heuristic(1));
+            root.AddVertex(Cell(2), new EdgeData_Heuristic(2));
+            V a = root.GetOutputEdges[0].GetIntoVertex, b = root.GetOutputEdges[1].GetIntoVertex;
+            a.AddVertex(Cell(3), new EdgeData_Heuristic(3));
+            b.AddVertex(Cell(4), new EdgeData_Heuristic(4));
+            E bToB1 = b.GetOutputEdges[0];
+            V b1 = bToB1.GetIntoVertex;
+
+            Assert.False(root.FindIt(1, b1, new List<E>()));
+            V.ClearSearchedVertexes();
+            var path = new List<E>();
+            Assert.True(root.FindIt(2, b1, path));
+            Assert.Equal(new[] { root.GetOutputEdges[1], bToB1 }, path);
+            V.ClearSearchedVertexes();
+
+            Assert.Same(bToB1, root.FindEdge_EdgeId(bToB1.ID));
+            Assert.Same(bToB1, root.FindEdge_VertexId(b.ID));
+            E edge = null;
+            Assert.True(root.FindEdge_EdgeData(new EdgeData_Heuristic(3), 3, ref edge));
+            Assert.Same(a.GetOutputEdges[0], edge);
+            Assert.True(b1.FindEdge_EdgeData_backwards(new EdgeData_Heuristic(2), 3, ref edge));
+            Assert.Same(root.GetOutputEdges[1], edge);
+
+            root.RemoveVertex();
+            Assert.Empty(root.GetOutputEdges);
+            Assert.DoesNotContain(b.GetInputEdges, e => e.GetOutVertex == root);
+            Assert.Empty(b.GetOutputEdges);
+            Assert.Empty(b1.GetInputEdges);
+            Assert.Empty(top.GetOutputEdges);
+        }
     }
 }
