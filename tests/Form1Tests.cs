@@ -101,6 +101,9 @@ namespace SimulacniProstredi.Tests
                 Assert.True(HasColor(map.Image, Scene.ObstacleColor, 30, 20));
                 Assert.True(HasColor(map.Image, Scene.ObstacleColor, 50, 20));
                 Assert.False(HasColor(map.Image, Scene.ObstacleColor, 40, 20));
+                drag(rectangle, 50, 95, 30, 80); // dragged up and to the left
+                Assert.True(HasColor(map.Image, Scene.ObstacleColor, 30, 88));
+                Assert.True(HasColor(map.Image, Scene.ObstacleColor, 50, 88));
 
                 polygon.Checked = true;
                 paint.Painting_OnMouseDown(map, Args(MouseButtons.Left, 60, 10));
@@ -117,6 +120,14 @@ namespace SimulacniProstredi.Tests
                 drag(eraser, 8, 23, 8, 23);
                 Assert.False(HasColor(map.Image, Scene.ObstacleColor, 10, 25));
                 Assert.True(HasColor(map.Image, Scene.ObstacleColor, 10, 35));
+
+                // A polygon closed across the erased spot is an obstacle there too.
+                polygon.Checked = true;
+                paint.Painting_OnMouseDown(map, Args(MouseButtons.Left, 4, 25));
+                paint.Painting_OnMouseDown(map, Args(MouseButtons.Left, 16, 25));
+                paint.Painting_OnMouseDown(map, Args(MouseButtons.Left, 10, 32));
+                paint.Painting_OnMouseDown(map, Args(MouseButtons.Right, 10, 32));
+                Assert.True(HasColor(map.Image, Scene.ObstacleColor, 11, 25));
             }
         }
     }

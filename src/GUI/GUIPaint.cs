@@ -107,8 +107,9 @@ namespace SimulacniProstredi.GUI
                 {
                     ListOfPoints.Add(new Point(e.X, e.Y));
                     using (var graphics = Graphics.FromImage(ScenePictureOnly))
+                    using (var brush = new SolidBrush(Scene.ObstacleColor))
                     {
-                        graphics.FillEllipse(new SolidBrush(Scene.ObstacleColor), e.X, e.Y, 2, 2);
+                        graphics.FillEllipse(brush, e.X, e.Y, 2, 2);
 
                     }
                 }
@@ -126,18 +127,18 @@ namespace SimulacniProstredi.GUI
             // points to be drawn; the list is cleared either way.
             if (e.Button == MouseButtons.Right)
             {
-                // The polygon goes onto the picture box image, not the obstacle bitmap, so the
-                // DrawInPictureBox call below draws the stored bitmap over it.
-                using (var graphics = Graphics.FromImage(ThisPictureBox.Image))
+                // The polygon goes into the obstacle bitmap with the other strokes, and the
+                // DrawInPictureBox call below shows it.
+                using (var graphics = Graphics.FromImage(ScenePictureOnly))
+                using (Pen p = new Pen(Scene.ObstacleColor, 4))
                 {
-                    Pen p = new Pen(Scene.ObstacleColor, 4);
                     int n = ListOfPoints.Count;
                     Point[] parrPoint = new Point[n];
                     for (int i = 0; i < n; i++)
                     {
                         parrPoint[i] = ListOfPoints[i];
                     }
-                    if (n > 2) graphics.DrawPolygon(new Pen(Scene.ObstacleColor, 4), parrPoint);
+                    if (n > 2) graphics.DrawPolygon(p, parrPoint);
                     ListOfPoints.Clear();
                 }
             }
@@ -156,12 +157,12 @@ namespace SimulacniProstredi.GUI
             {
                 if (shouldPaint)
                 {
-                    graphics.FillEllipse(new SolidBrush(Scene.ObstacleColor), e.X, e.Y, 4, 4);
+                    using (var brush = new SolidBrush(Scene.ObstacleColor)) graphics.FillEllipse(brush, e.X, e.Y, 4, 4);
 
                 }
                 if (shouldErase)
                 {
-                    graphics.FillEllipse(new SolidBrush(Scene.EraserColor), e.X, e.Y, 5, 5);
+                    using (var brush = new SolidBrush(Scene.EraserColor)) graphics.FillEllipse(brush, e.X, e.Y, 5, 5);
 
                 }
             }
@@ -209,8 +210,8 @@ namespace SimulacniProstredi.GUI
 
 
             using (var graphics = Graphics.FromImage(ScenePictureOnly))
+            using (Pen p = new Pen(Scene.ObstacleColor, 4))
             {
-                Pen p = new Pen(Scene.ObstacleColor, 4);
                 if (radioLine.Checked)
                 {
                     // Erase the last preview before the line is drawn for good into the obstacle
@@ -224,7 +225,8 @@ namespace SimulacniProstredi.GUI
 
                     ControlPaint.DrawReversibleFrame(ThisPictureBox.RectangleToScreen(
                                                        SelectRect), Color.Black, FrameStyle.Dashed);
-                    graphics.DrawRectangle(p, SelectRect);
+                    // Drawn from its top left corner, whichever way the mouse was dragged.
+                    graphics.DrawRectangle(p, System.Math.Min(SelectRect.Left, SelectRect.Right), System.Math.Min(SelectRect.Top, SelectRect.Bottom), System.Math.Abs(SelectRect.Width), System.Math.Abs(SelectRect.Height));
                 }
 
             }
