@@ -133,15 +133,16 @@ namespace SimulacniProstredi
             }
 
 
-            //pokud se maze list
-            if (GetInputEdges.Count == 1 && GetOutputEdges.Count == 0)
-            {
-                //v InputEdges hrane naleznu vertex(predchozi), ze ktereho vede input edge, v tomto vertexu smazu vsechny output edges
-                InputEdges[0].GetOutVertex.GetOutputEdges.Remove(InputEdges[0]);
+            //pokud se maze list, odpoji se od vsech predchozich vertexu
+            if (GetOutputEdges.Count == 0)
+                foreach (Edge<inDataV, inDataE> item in GetInputEdges)
+                {
+                    //v InputEdges hrane naleznu vertex(predchozi), ze ktereho vede input edge, v tomto vertexu smazu vsechny output edges
+                    item.GetOutVertex.GetOutputEdges.Remove(item);
 
-                //smazu Edge s daty
-                InputEdges[0].RemoveEdge();
-            }
+                    //smazu Edge s daty
+                    item.RemoveEdge();
+                }
         }
 
         /// <summary>
@@ -301,7 +302,8 @@ namespace SimulacniProstredi
             return false;
         }
         /// <summary>
-        /// Resets every flag recorded so far; call it between independent searches.
+        /// Resets every flag recorded so far and forgets the vertices; call it between independent
+        /// searches.
         /// </summary>
         public static void ClearSearchedVertexes()
         {
@@ -309,6 +311,7 @@ namespace SimulacniProstredi
             {
                 item.searched = false;
             }
+            SearchedVertexes.Clear();
         }
 
         /// <summary>

@@ -66,10 +66,12 @@ namespace SimulacniProstredi.Tests
         [Fact]
         public void SearchesAndRemovalCoverEveryBranch()
         {
-            // top -> root; root -> a -> a1 (costs 1, 3) and root -> b -> b1 (costs 2, 4)
+            // top, top2 -> root; root -> a -> a1 (costs 1, 3) and root -> b -> b1 (costs 2, 4)
             var root = new V(Cell(0));
             var top = new V(Cell(9));
+            var top2 = new V(Cell(8));
             root.ConnectVertex(top, new EdgeData_Heuristic(1), false);
+            root.ConnectVertex(top2, new EdgeData_Heuristic(5), false);
             root.AddVertex(Cell(1), new EdgeData_Heuristic(1));
             root.AddVertex(Cell(2), new EdgeData_Heuristic(2));
             V a = root.GetOutputEdges[0].GetIntoVertex, b = root.GetOutputEdges[1].GetIntoVertex;
@@ -99,6 +101,7 @@ namespace SimulacniProstredi.Tests
             Assert.Empty(b.GetOutputEdges);
             Assert.Empty(b1.GetInputEdges);
             Assert.Empty(top.GetOutputEdges);
+            Assert.Empty(top2.GetOutputEdges);
         }
     }
 }

@@ -53,8 +53,8 @@ namespace SimulacniProstredi.Grafy
             {
                 for (int j = -1; j <= 1; j++)
                 {
-                    // Each child gets g one above this state's g.
-                    Expandend.Add(new VertexData_State_Astar(this.x + i, this.y + j, this.g,this.Goal));
+                    // Each child gets g one above this state's g; the state itself is no child.
+                    if (!(i == 0 && j == 0)) Expandend.Add(new VertexData_State_Astar(this.x + i, this.y + j, this.g,this.Goal));
                 }
             }
 
