@@ -71,6 +71,8 @@ namespace SimulacniProstredi.Tests
             Assert.True(int.Parse(lblNumberOfStates.Text) > 0);
             Assert.True(int.Parse(lblNumberOfNewStates.Text) > 0);
             Assert.Equal(Scene.PathColor.ToArgb(), scene.GridBmpWithPath.GetPixel(path[2].X, path[2].Y).ToArgb());
+            Point last = path[path.Count - 1];
+            Assert.Equal(Scene.PathColor.ToArgb(), scene.GridBmpWithPath.GetPixel(last.X, last.Y).ToArgb());
         }
 
         [Theory]

@@ -38,7 +38,7 @@ namespace SimulacniProstredi.Tests
         public void SavesTurningPointsFromStartEndThenTheGoal()
         {
             var path = new List<Point> { new Point(5, 5), new Point(6, 5), new Point(7, 5), new Point(8, 6), new Point(9, 7), new Point(10, 7) };
-            Assert.Equal(new[] { "X: 5 Y: 5", "X: 7 Y: 5", "X: 11 Y: 7" }, Save(new Point(11, 7), path));
+            Assert.Equal(new[] { "X: 5 Y: 5", "X: 7 Y: 5", "X: 9 Y: 7", "X: 11 Y: 7" }, Save(new Point(11, 7), path));
         }
     }
 }

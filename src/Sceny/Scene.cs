@@ -413,9 +413,8 @@ namespace SimulacniProstredi.Sceny
                     }
                 }
 
-                // Each path point is joined to the next one. The bound Count - 2 means the last
-                // pair is not painted.
-                for (int i = 0; i < gridPointsPath.Count - 2; i++)
+                // Each path point is joined to the next one, the last pair included.
+                for (int i = 0; i < gridPointsPath.Count - 1; i++)
                 {
                     PaintIt(gridPointsPath[i].X, gridPointsPath[i].Y, gridPointsPath[i + 1].X, gridPointsPath[i + 1].Y, Scene.PathColor);
                 }
@@ -461,7 +460,7 @@ namespace SimulacniProstredi.Sceny
 
                 }
 
-                for (int i = 0; i < gridPointsPath.Count - 2; i++)
+                for (int i = 0; i < gridPointsPath.Count - 1; i++)
                 {
                     PaintIt(gridPointsPath[i].X, gridPointsPath[i].Y, gridPointsPath[i + 1].X, gridPointsPath[i + 1].Y, Scene.PathColor);
                 }
@@ -518,7 +517,7 @@ namespace SimulacniProstredi.Sceny
                     }
                 }
 
-                for (int i = 0; i < gridPointsPath.Count - 2; i++)
+                for (int i = 0; i < gridPointsPath.Count - 1; i++)
                 {
                     PaintIt(gridPointsPath[i].X, gridPointsPath[i].Y, gridPointsPath[i + 1].X, gridPointsPath[i + 1].Y, Scene.PathColor);
                 }
@@ -562,10 +561,12 @@ namespace SimulacniProstredi.Sceny
                     }
                 }
 
-                for (int i = 0; i < gridPointsPath.Count - 2; i++)
+                for (int i = 0; i < gridPointsPath.Count - 1; i++)
                 {
                     PaintIt(gridPointsPath[i].X, gridPointsPath[i].Y, gridPointsPath[i + 1].X, gridPointsPath[i + 1].Y, Scene.PathColor);
                 }
+
+                LastPathOfPoints = gridPointsPath;
 
                 //Cyklus kde provadim pozadovany pocet vylepseni cest
                 while (!anytimeSearch.Ended)
@@ -586,7 +587,7 @@ namespace SimulacniProstredi.Sceny
                         }
                     }
 
-                    for (int i = 0; i < gridPointsPath.Count - 2; i++)
+                    for (int i = 0; i < gridPointsPath.Count - 1; i++)
                     {
                         PaintIt(gridPointsPath[i].X, gridPointsPath[i].Y, gridPointsPath[i + 1].X, gridPointsPath[i + 1].Y, Scene.PathColor);
                     }
@@ -637,7 +638,7 @@ namespace SimulacniProstredi.Sceny
                         }
                     }
 
-                    for (int i = 0; i < gridPointsPath.Count - 2; i++)
+                    for (int i = 0; i < gridPointsPath.Count - 1; i++)
                     {
                         PaintIt(gridPointsPath[i].X, gridPointsPath[i].Y, gridPointsPath[i + 1].X, gridPointsPath[i + 1].Y, Scene.PathColor);
                     }
@@ -689,7 +690,7 @@ namespace SimulacniProstredi.Sceny
                         }
                     }
 
-                    for (int i = 0; i < gridPointsPath.Count - 2; i++)
+                    for (int i = 0; i < gridPointsPath.Count - 1; i++)
                     {
                         PaintIt(gridPointsPath[i].X, gridPointsPath[i].Y, gridPointsPath[i + 1].X, gridPointsPath[i + 1].Y, Scene.PathColor);
                     }
@@ -751,7 +752,7 @@ namespace SimulacniProstredi.Sceny
                     }
                 }
 
-                for (int i = 0; i < gridPointsPath.Count - 2; i++)
+                for (int i = 0; i < gridPointsPath.Count - 1; i++)
                 {
                     PaintIt(gridPointsPath[i].X, gridPointsPath[i].Y, gridPointsPath[i + 1].X, gridPointsPath[i + 1].Y, Scene.PathColor);
                 }

@@ -44,7 +44,7 @@ namespace SimulacniProstredi.Sceny
             int xstore = 0;
             int ystore = 0;
 
-            for (int i = 0; i < PathOfPoints.Count - 2; i++)
+            for (int i = 0; i < PathOfPoints.Count - 1; i++)
             {
                 AddX = PathOfPoints[i + 1].X - PathOfPoints[i].X;
                 AddY = PathOfPoints[i + 1].Y - PathOfPoints[i].Y;
