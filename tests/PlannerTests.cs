@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using SimulacniProstredi.Algoritmy;
 using SimulacniProstredi.Sceny;
@@ -49,6 +50,7 @@ namespace SimulacniProstredi.Tests
             Assert.True(Adjacent(path[path.Count - 1], GoalPoint), "last point " + path[path.Count - 1]);
             foreach (Point p in path)
                 Assert.NotEqual(Scene.ObstacleColor.ToArgb(), map.GetPixel(p.X, p.Y).ToArgb());
+            Assert.Equal(path.Count, path.Distinct().Count());
         }
 
         [Theory]
@@ -73,6 +75,36 @@ namespace SimulacniProstredi.Tests
             Assert.Equal(Scene.PathColor.ToArgb(), scene.GridBmpWithPath.GetPixel(path[2].X, path[2].Y).ToArgb());
             Point last = path[path.Count - 1];
             Assert.Equal(Scene.PathColor.ToArgb(), scene.GridBmpWithPath.GetPixel(last.X, last.Y).ToArgb());
+        }
+
+        [Theory]
+        [InlineData("ARA*")]
+        [InlineData("AD*")]
+        public void AnytimePlannerReportsOnlyTheGoalWhenNoPathExists(string planner)
+        {
+            // The goal walled in, then the goal on the map's edge row, which holds no cell.
+            Scene scene = WalledScene();
+            for (int i = 26; i <= 34; i++)
+                foreach (var p in new[] { new Point(i, 11), new Point(i, 19), new Point(26, i - 15), new Point(34, i - 15) })
+                    scene.GridBmpNoPath.SetPixel(p.X, p.Y, Scene.ObstacleColor);
+            Plan(scene, planner);
+            Assert.Equal(new[] { GoalPoint }, scene.LastPathOfPoints);
+
+            scene = WalledScene();
+            scene.Goal = new Point(30, 0);
+            Plan(scene, planner);
+            Assert.Equal(new[] { scene.Goal }, scene.LastPathOfPoints);
+            Assert.Equal("1", lblLenghtofPath.Text);
+        }
+
+        [Fact]
+        public void DStarFinishesWithTheStartInsideAThickWall()
+        {
+            Scene scene = WalledScene();
+            for (int x = 4; x <= 16; x++)
+                for (int y = 9; y <= 21; y++)
+                    if (x < 7 || x > 13 || y < 12 || y > 18) scene.GridBmpNoPath.SetPixel(x, y, Scene.ObstacleColor);
+            Assert.True(System.Threading.Tasks.Task.Run(() => Plan(scene, "D*")).Wait(30000), "D* still searching");
         }
 
         [Theory]

@@ -69,6 +69,8 @@ namespace SimulacniProstredi.Tests
             Assert.True(queue.IsInQueue(new Vertex<VertexData_State_DLite, EdgeData_Heuristic>(new VertexData_State_DLite(1, 1))));
             queue.Update(v1, QueueUnit_DLite.ToPriority(1, 0));
             Assert.Equal(new[] { 1, 0 }, queue.TopKey);
+            queue.Update(v1, QueueUnit_DLite.ToPriority(6, 0)); // a raised key is the top one again
+            Assert.Equal(new[] { 6, 0 }, queue.TopKey);
             queue.Remove(v1);
             Assert.False(queue.IsInQueue(v1));
             Assert.Equal(new[] { int.MaxValue / 2, int.MaxValue / 2 }, queue.TopKey);
@@ -89,7 +91,8 @@ namespace SimulacniProstredi.Tests
             Assert.Same(v2, queue.Pop());
             var v4 = new Vertex<VertexData_State_LPA, EdgeData_Heuristic>(new VertexData_State_LPA(4, 4));
             queue.Insert(v4, QueueUnit_LPA.ToPriority(6, 0));
-            queue.Update(v1, QueueUnit_LPA.ToPriority(7, 0)); // a raised key: Pop rescans the queue
+            queue.Update(v1, QueueUnit_LPA.ToPriority(7, 0)); // a raised key no longer the top one
+            Assert.Equal(new[] { 6, 0 }, queue.TopKey);
             Assert.Same(v4, queue.Pop());
             Assert.Equal(new[] { 7, 0 }, queue.TopKey);
             Assert.Same(v1, queue.Pop());

@@ -125,9 +125,9 @@ namespace SimulacniProstredi.Algoritmy
                 }
                 ii++;
             }
-            // If Open is empty, vv stays -1 and this indexing throws. Callers must make sure Open
-            // holds at least one vertex, or that some key is below int.MaxValue.
-            SmallestState = Open[vv];
+            // If Open is empty, vv stays -1 and the goal stands in as the smallest state, so
+            // ComputePath stops and the goal is reported without a path.
+            SmallestState = vv == -1 ? Goal : Open[vv];
         }
 
         void UpdateKey()
@@ -149,8 +149,8 @@ namespace SimulacniProstredi.Algoritmy
             }
             // UpdateKey recomputes every open key under the current InflationFactor before
             // choosing the minimum. It has to run after the factor changes, or the old inflated
-            // keys will decide the order.
-            SmallestState = Open[vv];
+            // keys will decide the order. An empty Open leaves the goal, as in FindSmallestKey.
+            SmallestState = vv == -1 ? Goal : Open[vv];
         }
 
         void Key(Vertex<VertexData_State_ADA, EdgeData_Heuristic> inVertex)
@@ -415,10 +415,10 @@ namespace SimulacniProstredi.Algoritmy
         }
         public void UseADA()
         {
-            // With the factor at 1 the current path is final, so this branch only reacts to map
-            // changes. It handles newly blocked edges by a full restart and newly freed edges by
-            // repairing g values and replanning.
-            if (InflationFactor == 1)
+            // With the factor at 1 (or a bound below it) the current path is final, so this branch
+            // only reacts to map changes. It handles newly blocked edges by a full restart and newly
+            // freed edges by repairing g values and replanning.
+            if (InflationFactor <= 1)
             {
                 CheckEdge();
 
@@ -465,8 +465,12 @@ namespace SimulacniProstredi.Algoritmy
                     UpdateKey();
                     ComputePath();
 
+                    Solution = new List<Vertex<VertexData_State_ADA, EdgeData_Heuristic>>();
+                    Solution.Add(Goal);
+                    ReconstructPath();
                 }
-                else Ended = true;
+                // A restart searched anew at the starting factor, so its path is refined further.
+                else if (!ADARestart) Ended = true;
             }
             else if (InflationFactor > 1)
             {
@@ -584,10 +588,10 @@ namespace SimulacniProstredi.Algoritmy
                         
                     }
                     
-                    // The route is built front-first. Solution[0] is the goal and is added again
-                    // here on the first step, so the goal appears twice in the list.
-                    Solution.Insert(0, last);
+                    // The route is built front-first: each chosen predecessor goes before the
+                    // goal, down to the start, which has no input edges.
                     last = last.GetInputEdges[a].GetOutVertex;
+                    Solution.Insert(0, last);
 
                 }
 

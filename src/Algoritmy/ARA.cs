@@ -70,8 +70,9 @@ namespace SimulacniProstredi.Algoritmy
         }
 
         /// <summary>
-        /// Open must not be empty, or index stays -1 and Open[index] throws. On equal keys the
-        /// strict comparison keeps the earliest entry.
+        /// On an empty Open the goal stands in as the smallest state, so ComputePath stops and the
+        /// goal is reported without a path. On equal keys the strict comparison keeps the earliest
+        /// entry.
         /// </summary>
         private void FindSmallestKey()
         {
@@ -88,7 +89,7 @@ namespace SimulacniProstredi.Algoritmy
                 j++;
             }
 
-            SmallestState = Open[index];
+            SmallestState = index == -1 ? Goal : Open[index];
         }
 
         /// <summary>
@@ -111,7 +112,7 @@ namespace SimulacniProstredi.Algoritmy
                 j++;
             }
 
-            SmallestState = Open[index];
+            SmallestState = index == -1 ? Goal : Open[index];
         }
 
         private void Key(Vertex<VertexData_State_ARA, EdgeData_Heuristic> inVertex)
@@ -252,8 +253,8 @@ namespace SimulacniProstredi.Algoritmy
         }
 
         /// <summary>
-        /// Incons must not be empty, or Incons[index] throws. Math.Min means the factor never
-        /// rises.
+        /// With Incons empty the bound comes from the smallest open state alone. Math.Min means the
+        /// factor never rises.
         /// </summary>
         private void DecreaseInflationFactor()
         {
@@ -270,7 +271,7 @@ namespace SimulacniProstredi.Algoritmy
                 j++;
             }
 
-            var RelevantIncons = Incons[index];
+            var RelevantIncons = index == -1 ? SmallestState : Incons[index];
 
             if(SmallestState.VertexData.Getg + SmallestState.VertexData.Geth < RelevantIncons.VertexData.Geth + RelevantIncons.VertexData.Getg)
             {
@@ -344,7 +345,8 @@ namespace SimulacniProstredi.Algoritmy
 
         /// <summary>
         /// Walks back from the first Solution entry, each time following the input edge whose
-        /// source has the lowest g. On equal g the first edge wins.
+        /// source has the lowest g plus edge cost, and puts that source in front. On equal values
+        /// the first edge wins.
         /// </summary>
         private void ReconstructPath()
         {
@@ -355,20 +357,20 @@ namespace SimulacniProstredi.Algoritmy
 
             while (ActualVertex.GetInputEdges.Count != 0)
             {
-                int min = ActualVertex.GetInputEdges.First<Edge<VertexData_State_ARA, EdgeData_Heuristic>>().GetOutVertex.VertexData.Getg;
+                int min = ActualVertex.GetInputEdges.First<Edge<VertexData_State_ARA, EdgeData_Heuristic>>().GetOutVertex.VertexData.Getg + ActualVertex.GetInputEdges[0].EdgeData.GetCost;
                 int index = 0;
                 for (int i = 1; i < ActualVertex.GetInputEdges.Count(); i++)
                 {
-                    if (ActualVertex.GetInputEdges[i].GetOutVertex.VertexData.Getg < min)
+                    if (ActualVertex.GetInputEdges[i].GetOutVertex.VertexData.Getg + ActualVertex.GetInputEdges[i].EdgeData.GetCost < min)
                     {
-                        min = ActualVertex.GetInputEdges[i].GetOutVertex.VertexData.Getg;
+                        min = ActualVertex.GetInputEdges[i].GetOutVertex.VertexData.Getg + ActualVertex.GetInputEdges[i].EdgeData.GetCost;
                         index = i;
                     }
                 }
 
-                Solution.Insert(0, ActualVertex);
-
                 ActualVertex = ActualVertex.GetInputEdges[index].GetOutVertex;
+
+                Solution.Insert(0, ActualVertex);
             }
         }
 

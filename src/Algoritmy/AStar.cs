@@ -121,8 +121,8 @@ namespace SimulacniProstredi.Algoritmy
         }
         /// <summary>
         /// Walks parent links from the goal back to the start vertex, which is the only vertex with
-        /// no input edge, and inserts each vertex at the front so Solution ends up ordered start to
-        /// goal.
+        /// no input edge, and inserts each vertex, the start too, at the front so Solution ends up
+        /// ordered start to goal.
         /// </summary>
         private void ReconstructPath()
         {
@@ -136,6 +136,7 @@ namespace SimulacniProstredi.Algoritmy
                 Solution.Insert(0, CurrentVertex);
                 CurrentVertex = CurrentVertex.GetInputEdges[0].GetOutVertex;
             }
+            Solution.Insert(0, CurrentVertex);
         }
         /// <summary>
         /// Runs the search on every call, then maps each path cell to its screen point.

@@ -219,6 +219,7 @@ namespace SimulacniProstredi.Algoritmy
                         {
                             VertexToConnect.ConnectVertex(inVertex, new EdgeData_Heuristic(VALUE_OF_INFINITY), true);
                             VertexToConnect.VertexData.InitializeVertexData();
+                            if (VertexToConnect.VertexData.Equals(StartVertex.VertexData)) StartVertex = VertexToConnect;
 
                             AllNodesList.Add(VertexToConnect);
                         }
@@ -317,7 +318,7 @@ namespace SimulacniProstredi.Algoritmy
                         // made u inconsistent.
                         if (u.VertexData.Getrhs == gold)
                         {
-                            if (u.VertexData.Equals(GoalVertex.VertexData))
+                            if (u.VertexData.Equals(GoalVertex.VertexData) == false)
                             {
                                 if (u.GetOutputEdges.Count() > 0)
                                 {
@@ -348,17 +349,17 @@ namespace SimulacniProstredi.Algoritmy
 
 
         /// <summary>
-        /// Greedy walk from Solution[0]. Each step picks the successor with the smallest rhs whose
-        /// edge is not blocked and which is not already in Solution, so the walk cannot revisit a
-        /// cell. It stops silently when no such successor exists. Each step appends the current
-        /// vertex, so the list runs from the start end toward the goal.
+        /// Greedy walk from Solution[0] to the goal. Each step picks the successor with the smallest
+        /// rhs whose edge is not blocked and which is not already in Solution, so the walk cannot
+        /// revisit a cell. It stops silently when no such successor exists. Each step appends the
+        /// chosen successor, so the list runs from the start end to the goal.
         /// </summary>
         void ReconstructPath()
         {
             if (Solution == null)
                 return;
             Vertex<VertexData_State_DLite, EdgeData_Heuristic> TempVertex = Solution[0];
-            while (TempVertex.GetOutputEdges.Count != 0)
+            while (!TempVertex.VertexData.Equals(GoalVertex.VertexData))
             {
 
                 int MinInitial = Int32.MaxValue;
@@ -381,9 +382,9 @@ namespace SimulacniProstredi.Algoritmy
                     return;
 
                 }
-                Solution.Add(TempVertex);
-
                 TempVertex = TempVertex.GetOutputEdges[MinIndex].GetIntoVertex;
+
+                Solution.Add(TempVertex);
 
             }
         }

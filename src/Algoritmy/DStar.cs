@@ -34,10 +34,11 @@ namespace SimulacniProstredi.Algoritmy
 
         int oldkey;
         /// <summary>
-        /// Cost given to an edge that is not walkable. It is 2^30 - 1, so adding one more unit cost
-        /// still fits in an int.
+        /// Cost given to an edge that is not walkable. It is 2^20 - 1, far above any real path on
+        /// the map, and small enough that a cost summed over blocked moves across the whole
+        /// 700-cell map still fits in an int.
         /// </summary>
-        int maxkey = 1073741823;
+        int maxkey = 1048575;
         /// <summary>
         /// Sentinel returned when the open list is empty, -2^30, below any real key.
         /// </summary>
@@ -56,6 +57,8 @@ namespace SimulacniProstredi.Algoritmy
             // the goal's data, so both can relate their positions to the goal.
             Goal = new Vertex<VertexData_State_Dstar, EdgeData_Heuristic>(new VertexData_State_Dstar(GoalPoint.X, GoalPoint.Y, new VertexData_State_Dstar(GoalPoint.X, GoalPoint.Y)));
             Start = new Vertex<VertexData_State_Dstar, EdgeData_Heuristic>(new VertexData_State_Dstar(StartPoint.X, StartPoint.Y, Goal.VertexData));
+            // The goal is a cell of the graph too, so expanding its neighbours reuses it.
+            AllNodesList.Add(Goal);
             
         }
 
@@ -233,6 +236,7 @@ namespace SimulacniProstredi.Algoritmy
                             {
 
                                 NewVertex.ConnectVertex(inVertex, new EdgeData_Heuristic(maxkey), false);
+                                if (NewVertex.VertexData.Equals(Start.VertexData)) Start = NewVertex;
                                 AllNodesList.Add(NewVertex);
                             }
                         }

@@ -182,8 +182,8 @@ namespace SimulacniProstredi.Algoritmy
 
             Vertex<VertexData_State_LPA, EdgeData_Heuristic> n = Solution[0];
 
-            // Stops at a vertex with no input edges, which is the initial vertex; it is never
-            // inserted into Solution, so the returned route starts one cell after Start.
+            // Stops at a vertex with no input edges, which is the initial vertex; each step puts the
+            // chosen predecessor in front, so the returned route runs from Start to the goal.
             while (n.GetInputEdges.Count!=0)
             {
                 // Picks the predecessor with the lowest rhs; with equal values the earliest edge
@@ -201,8 +201,8 @@ namespace SimulacniProstredi.Algoritmy
                     }
                 }
 
-                Solution.Insert(0, n);
                 n = n.GetInputEdges[m].GetOutVertex;
+                Solution.Insert(0, n);
             }
         }
 

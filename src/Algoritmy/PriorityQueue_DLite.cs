@@ -137,9 +137,8 @@ namespace SimulacniProstredi.Algoritmy
             {
                 // The unit also takes the passed Vertex object, replacing the one it held.
                 unitTemp.UpdateUnit(Vertex, inPriority);
-                // This only lowers key. If the new priority is larger, key can stay below every
-                // real priority until the next full scan, which Pop does first.
-                CompareKey(inPriority);
+                // A full rescan, since a raised priority may no longer be the smallest one.
+                CompareKey();
             }
         }
 
@@ -151,8 +150,8 @@ namespace SimulacniProstredi.Algoritmy
         {
             smazat++;
 
-            // A full rescan is needed here because Update and TopKey's setter can leave key not
-            // equal to any stored priority.
+            // A full rescan is needed here because TopKey's setter can leave key not equal to any
+            // stored priority.
             CompareKey();
             // List.Find compares arrays by reference, so this matches the unit whose own array the
             // rescan stored in key. Equal values in another array would not match.
