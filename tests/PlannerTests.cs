@@ -87,7 +87,7 @@ namespace SimulacniProstredi.Tests
             for (int i = 26; i <= 34; i++)
                 foreach (var p in new[] { new Point(i, 11), new Point(i, 19), new Point(26, i - 15), new Point(34, i - 15) })
                     scene.GridBmpNoPath.SetPixel(p.X, p.Y, Scene.ObstacleColor);
-            Plan(scene, planner);
+            Assert.True(System.Threading.Tasks.Task.Run(() => Plan(scene, planner)).Wait(30000), planner + " still searching");
             Assert.Equal(new[] { GoalPoint }, scene.LastPathOfPoints);
 
             scene = WalledScene();
