@@ -357,7 +357,7 @@ namespace SimulacniProstredi.Algoritmy
 
             while (ActualVertex.GetInputEdges.Count != 0)
             {
-                int min = ActualVertex.GetInputEdges.First<Edge<VertexData_State_ARA, EdgeData_Heuristic>>().GetOutVertex.VertexData.Getg + ActualVertex.GetInputEdges[0].EdgeData.GetCost;
+                int min = ActualVertex.GetInputEdges[0].GetOutVertex.VertexData.Getg + ActualVertex.GetInputEdges[0].EdgeData.GetCost;
                 int index = 0;
                 for (int i = 1; i < ActualVertex.GetInputEdges.Count(); i++)
                 {
