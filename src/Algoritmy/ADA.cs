@@ -183,9 +183,8 @@ namespace SimulacniProstredi.Algoritmy
                     SmallestState.VertexData.Setv = SmallestState.VertexData.Getg;
                     Closed.Add(SmallestState);
                     ManageSuccesors(SmallestState);
-                    foreach (Edge<VertexData_State_ADA, EdgeData_Heuristic> item in SmallestState.GetOutputEdges)
+                    foreach (Edge<VertexData_State_ADA, EdgeData_Heuristic> edge in SmallestState.GetOutputEdges)
                     {
-                        Edge<VertexData_State_ADA, EdgeData_Heuristic> edge = item;
                         if (edge.GetIntoVertex.VertexData.Getg > edge.EdgeData.GetCost + SmallestState.VertexData.Getg)
                         {
                             edge.GetIntoVertex.VertexData.SetBp = SmallestState;
@@ -205,9 +204,8 @@ namespace SimulacniProstredi.Algoritmy
                     SmallestState.VertexData.Setv = int.MaxValue / 3;
                     ManageSuccesors(SmallestState);
                     UpdateSetMembership(SmallestState);
-                    foreach (Edge<VertexData_State_ADA, EdgeData_Heuristic> item in SmallestState.GetOutputEdges)
+                    foreach (Edge<VertexData_State_ADA, EdgeData_Heuristic> edge in SmallestState.GetOutputEdges)
                     {
-                        Edge<VertexData_State_ADA, EdgeData_Heuristic> edge = item;
                         if (edge.GetIntoVertex.VertexData.GetBp != null)
                             if (edge.GetIntoVertex.VertexData.GetBp.VertexData.Equals(SmallestState.VertexData))
                             {
@@ -279,9 +277,8 @@ namespace SimulacniProstredi.Algoritmy
                                     // Despite its name, this flag is true when an edge from this
                                     // vertex already exists; it prevents duplicate parallel edges.
                                     bool NotAlreadyInOutput = false;
-                                    foreach (var item2 in NewVertexNeighbour.GetInputEdges)
+                                    foreach (var edge in NewVertexNeighbour.GetInputEdges)
                                     {
-                                        Edge<VertexData_State_ADA, EdgeData_Heuristic> edge = item2;
                                         if (edge.GetOutVertex.VertexData.Equals(Vertex.VertexData)) NotAlreadyInOutput = true;
                                     }
                                     if (!NotAlreadyInOutput)
@@ -308,9 +305,8 @@ namespace SimulacniProstredi.Algoritmy
                                 if (NewVertexNeighbour != null)
                                 {
                                     bool NotAlreadyInOutput = false;
-                                    foreach (var item2 in NewVertexNeighbour.GetInputEdges)
+                                    foreach (var edge in NewVertexNeighbour.GetInputEdges)
                                     {
-                                        Edge<VertexData_State_ADA, EdgeData_Heuristic> edge = item2;
                                         if (edge.GetOutVertex.VertexData.Equals(Vertex.VertexData)) NotAlreadyInOutput = true;
                                     }
                                     if (!NotAlreadyInOutput)

@@ -191,9 +191,8 @@ namespace SimulacniProstredi.Algoritmy
                                 // Skips adding an edge when one from this neighbour already
                                 // exists.
                                 bool SameEdge = false;
-                                foreach (var edgey in AlreadyExpanded.GetInputEdges)
+                                foreach (var edgeI in AlreadyExpanded.GetInputEdges)
                                 {
-                                    Edge<VertexData_State_ARA, EdgeData_Heuristic> edgeI = edgey;
                                     if (edgeI.GetOutVertex.VertexData.Equals(Vertex.VertexData))
                                         SameEdge = true;
                                 }
@@ -226,9 +225,8 @@ namespace SimulacniProstredi.Algoritmy
                             if (AlreadyExpanded != null)
                             {
                                 bool SameEdge = false;
-                                foreach (var edgey in AlreadyExpanded.GetInputEdges)
+                                foreach (var edgeI in AlreadyExpanded.GetInputEdges)
                                 {
-                                    Edge<VertexData_State_ARA, EdgeData_Heuristic> edgeI = edgey;
                                     if (edgeI.GetOutVertex.VertexData.Equals(Vertex.VertexData))
                                         SameEdge = true;
                                 }

@@ -161,9 +161,8 @@ namespace SimulacniProstredi.Algoritmy
                         {
                             bool Annoter = false;
 
-                            foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> item in AlreadyExpanded.GetOutputEdges)
+                            foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> a in AlreadyExpanded.GetOutputEdges)
                             {
-                                Edge<VertexData_State_DLite, EdgeData_Heuristic> a = item;
                                 if (a.GetIntoVertex.VertexData.Equals(inVertex.VertexData))
                                     Annoter = true;
                             }
@@ -200,9 +199,8 @@ namespace SimulacniProstredi.Algoritmy
 
                             bool Annoter = false;
 
-                            foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> item in AlreadyExpanded.GetOutputEdges)
+                            foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> a in AlreadyExpanded.GetOutputEdges)
                             {
-                                Edge<VertexData_State_DLite, EdgeData_Heuristic> a = item;
                                 if (a.GetIntoVertex.VertexData.Equals(inVertex.VertexData))
                                     Annoter = true;
                             }
@@ -266,9 +264,8 @@ namespace SimulacniProstredi.Algoritmy
                         u.VertexData.Setg = u.VertexData.Getrhs;
                         Queue.Remove(u);
 
-                        foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> item in u.GetInputEdges)
+                        foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> e in u.GetInputEdges)
                         {
-                            Edge<VertexData_State_DLite, EdgeData_Heuristic> e = item;
                             e.GetOutVertex.VertexData.Setrhs = Math.Min(e.GetOutVertex.VertexData.Getrhs, u.VertexData.Getg + e.EdgeData.GetCost);
                             UpdateVertex(e.GetOutVertex);
                         }
@@ -283,9 +280,8 @@ namespace SimulacniProstredi.Algoritmy
                         // below the int limit.
                         u.VertexData.Setg = Int32.MaxValue / 3;
 
-                        foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> item in u.GetInputEdges)
+                        foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> e in u.GetInputEdges)
                         {
-                            Edge<VertexData_State_DLite, EdgeData_Heuristic> e = item;
                             if (e.GetOutVertex.VertexData.Getrhs == gold + e.EdgeData.GetCost)
                             {
                                 // The goal keeps rhs 0, so it is never recomputed from successors.
@@ -608,9 +604,8 @@ namespace SimulacniProstredi.Algoritmy
 
             AllNodesList.ForEach(delegate (Vertex<VertexData_State_DLite, EdgeData_Heuristic> v)
             {
-                foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> item in v.GetInputEdges)
+                foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> e in v.GetInputEdges)
                 {
-                    Edge<VertexData_State_DLite, EdgeData_Heuristic> e = item;
 
 
 
@@ -642,9 +637,8 @@ namespace SimulacniProstredi.Algoritmy
 
             AllNodesList.ForEach(delegate (Vertex<VertexData_State_DLite, EdgeData_Heuristic> v)
             {
-                foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> item in v.GetInputEdges)
+                foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> e in v.GetInputEdges)
                 {
-                    Edge<VertexData_State_DLite, EdgeData_Heuristic> e = item;
 
                     if (e.EdgeData.GetCost == VALUE_OF_INFINITY)
                     {
@@ -694,9 +688,8 @@ namespace SimulacniProstredi.Algoritmy
         bool CheckEdgesOfVertex(Vertex<VertexData_State_DLite, EdgeData_Heuristic> inVertex)
         {
 
-            foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> item in inVertex.GetInputEdges)
+            foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> e in inVertex.GetInputEdges)
             {
-                Edge<VertexData_State_DLite, EdgeData_Heuristic> e = item;
                 if (!ThisScene.IsWalkable( e.GetOutVertex.VertexData.X,e.GetOutVertex.VertexData.Y,e.GetIntoVertex.VertexData.X, e.GetIntoVertex.VertexData.Y  ))
                 {
                     

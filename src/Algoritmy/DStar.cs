@@ -191,9 +191,8 @@ namespace SimulacniProstredi.Algoritmy
                             if (AlreadyExpanded != null)
                             {
                                 bool BackConnection = false;
-                                foreach (var incomingedge in AlreadyExpanded.GetInputEdges)
+                                foreach (var edge in AlreadyExpanded.GetInputEdges)
                                 {
-                                    Edge<VertexData_State_Dstar, EdgeData_Heuristic> edge = incomingedge;
                                     if (edge.GetOutVertex.VertexData.Equals(inVertex.VertexData)) BackConnection = true;
                                 }
                                 if(!BackConnection)
@@ -222,9 +221,8 @@ namespace SimulacniProstredi.Algoritmy
                             if (AlreadyExpanded != null)
                             {
                                 bool BackConnection = false;
-                                foreach (var incomingedge in AlreadyExpanded.GetInputEdges)
+                                foreach (var edge in AlreadyExpanded.GetInputEdges)
                                 {
-                                    Edge<VertexData_State_Dstar, EdgeData_Heuristic> edge = incomingedge;
                                     if (edge.GetOutVertex.VertexData.Equals(inVertex.VertexData)) BackConnection = true;
                                 }
                                 if(!BackConnection)
@@ -258,9 +256,8 @@ namespace SimulacniProstredi.Algoritmy
 
             if (oldkey < ThisState.VertexData.GetH)
             {
-                foreach (var outgoingedge in ThisState.GetOutputEdges)
+                foreach (var edge in ThisState.GetOutputEdges)
                 {
-                    Edge<VertexData_State_Dstar, EdgeData_Heuristic> edge = outgoingedge;
                     if (edge.GetIntoVertex.VertexData.GetTag != 0)
                     {
                         if (edge.GetIntoVertex.VertexData.GetH <= oldkey)
@@ -280,11 +277,10 @@ namespace SimulacniProstredi.Algoritmy
 
             if (oldkey == ThisState.VertexData.GetH)
             {
-                foreach (var outgoingedge in ThisState.GetOutputEdges)
+                foreach (var Successor in ThisState.GetOutputEdges)
                 {
 
                    
-                    Edge<VertexData_State_Dstar, EdgeData_Heuristic> Successor = outgoingedge;
                     if (Successor.GetIntoVertex.VertexData.GetBackpointer == null)
                     {
                         if (Successor.GetIntoVertex.VertexData.GetTag == 0)
@@ -311,9 +307,8 @@ namespace SimulacniProstredi.Algoritmy
             }
             else
             {
-                foreach (var outgoingedge in ThisState.GetOutputEdges)
+                foreach (var Successor in ThisState.GetOutputEdges)
                 {
-                    Edge<VertexData_State_Dstar, EdgeData_Heuristic> Successor = outgoingedge;
                     if (Successor.GetIntoVertex.VertexData.GetBackpointer == null)
                     {
                         if (Successor.GetIntoVertex.VertexData.GetTag == 0)
@@ -375,10 +370,9 @@ namespace SimulacniProstredi.Algoritmy
             
             
 
-            foreach (var outgoingEdge in ThisState.GetOutputEdges)
+            foreach (var Successor in ThisState.GetOutputEdges)
             {
 
-                Edge<VertexData_State_Dstar, EdgeData_Heuristic> Successor = outgoingEdge;
                 // A neighbour with no backpointer has never been reached; it is only adopted while
                 // still new (tag 0).
                 if (Successor.GetIntoVertex.VertexData.GetBackpointer != null)

@@ -139,9 +139,8 @@ namespace SimulacniProstredi.Algoritmy
                 {
                     Ver.VertexData.Getg = Ver.VertexData.Getrhs;
 
-                    foreach (Edge<VertexData_State_LPA, EdgeData_Heuristic> edg in Ver.GetOutputEdges)
+                    foreach (Edge<VertexData_State_LPA, EdgeData_Heuristic> edge in Ver.GetOutputEdges)
                     {
-                        Edge<VertexData_State_LPA, EdgeData_Heuristic> edge = edg;
 
                         UpdateVertex(edge.GetIntoVertex);
                     }
@@ -154,9 +153,8 @@ namespace SimulacniProstredi.Algoritmy
                     // UpdateVertex stay valid.
                     Ver.VertexData.Getg = 715827882;
 
-                    foreach (Edge<VertexData_State_LPA, EdgeData_Heuristic> edg in Ver.GetOutputEdges)
+                    foreach (Edge<VertexData_State_LPA, EdgeData_Heuristic> edge in Ver.GetOutputEdges)
                     {
-                        Edge<VertexData_State_LPA, EdgeData_Heuristic> edge=edg;
                         UpdateVertex(edge.GetIntoVertex);
                     }
 
