@@ -273,9 +273,9 @@ namespace SimulacniProstredi
         /// Metoda hleda vertex na zaklade jmena Vertex-Dat
         /// </summary>
         /// <param name="WantedData">Hledana Data</param>
-        /// <param name="Patch">Cesta k danemu vertexu</param>
+        /// <param name="Path">Cesta k danemu vertexu</param>
         /// <returns>Potvrzeni nalezeni vertexu</returns>
-        public bool FindItdata(inDataV WantedData, List<Edge<inDataV, inDataE>> Patch)
+        public bool FindItdata(inDataV WantedData, List<Edge<inDataV, inDataE>> Path)
         {
             if (searched == true)
             {
@@ -288,14 +288,14 @@ namespace SimulacniProstredi
             // Matched by the data's own Equals; for grid states that means equal coordinates.
             if (this.VertexData.Equals(WantedData))
             {
-                Patch = new List<Edge<inDataV, inDataE>>(); //Path = {0} Count = 0;
+                Path = new List<Edge<inDataV, inDataE>>(); //Path = {0} Count = 0;
                 return true;
             }
             foreach (var output in OutputEdges)
             {
-                if (output.GetIntoVertex.FindItdata(WantedData, Patch))
+                if (output.GetIntoVertex.FindItdata(WantedData, Path))
                 {
-                    Patch.Insert(0, output);
+                    Path.Insert(0, output);
                     return true;
                 }
             }
@@ -318,9 +318,9 @@ namespace SimulacniProstredi
         /// Metoda hleda vertex na zaklade jeho Id
         /// </summary>
         /// <param name="WantedId">Hledane Id</param>
-        /// <param name="Patch">Cesta k danemu vertexu</param>
+        /// <param name="Path">Cesta k danemu vertexu</param>
         /// <returns>Potvrzeni nalezeni vertexu</returns>
-        public bool FindItId(int WantedId, List<Edge<inDataV, inDataE>> Patch)
+        public bool FindItId(int WantedId, List<Edge<inDataV, inDataE>> Path)
         {
             if (searched == true)
             {
@@ -333,14 +333,14 @@ namespace SimulacniProstredi
             // Ids are unique only among vertices of the same generic type arguments.
             if (this.ID.Equals(WantedId))
             {
-                Patch = new List<Edge<inDataV, inDataE>>(); //Path = {0} Count = 0;
+                Path = new List<Edge<inDataV, inDataE>>(); //Path = {0} Count = 0;
                 return true;
             }
             foreach (var output in OutputEdges)
             {
-                if (output.GetIntoVertex.FindItId(WantedId, Patch))
+                if (output.GetIntoVertex.FindItId(WantedId, Path))
                 {
-                    Patch.Insert(0, output);
+                    Path.Insert(0, output);
                     return true;
                 }
             }

@@ -113,29 +113,29 @@ namespace SimulacniProstredi.Algoritmy
         {
             int[] min;
             min = ToPriority(int.MaxValue, int.MaxValue);
-            int ii = 0;
-            int vv = -1;
+            int j = 0;
+            int index = -1;
             foreach (var item in Open)
             {
 
                 if (LessVector(item.VertexData.GetKey, min))
                 {
                     min = item.VertexData.GetKey;
-                    vv = ii;
+                    index = j;
                 }
-                ii++;
+                j++;
             }
-            // If Open is empty, vv stays -1 and the goal stands in as the smallest state, so
+            // If Open is empty, index stays -1 and the goal stands in as the smallest state, so
             // ComputePath stops and the goal is reported without a path.
-            SmallestState = vv == -1 ? Goal : Open[vv];
+            SmallestState = index == -1 ? Goal : Open[index];
         }
 
         void UpdateKey()
         {
             int[] min;
             min = ToPriority(int.MaxValue, int.MaxValue);
-            int ii = 0;
-            int vv = -1;
+            int j = 0;
+            int index = -1;
             foreach (var item in Open)
             {
                 Key(item);
@@ -143,14 +143,14 @@ namespace SimulacniProstredi.Algoritmy
                 if (LessVector(item.VertexData.GetKey, min))
                 {
                     min = item.VertexData.GetKey;
-                    vv = ii;
+                    index = j;
                 }
-                ii++;
+                j++;
             }
             // UpdateKey recomputes every open key under the current InflationFactor before
             // choosing the minimum. It has to run after the factor changes, or the old inflated
             // keys will decide the order. An empty Open leaves the goal, as in FindSmallestKey.
-            SmallestState = vv == -1 ? Goal : Open[vv];
+            SmallestState = index == -1 ? Goal : Open[index];
         }
 
         void Key(Vertex<VertexData_State_ADA, EdgeData_Heuristic> inVertex)
@@ -274,14 +274,14 @@ namespace SimulacniProstredi.Algoritmy
                             { 
                                 if(NewVertexNeighbour != null)
                                 {
-                                    // Despite its name, this flag is true when an edge from this
-                                    // vertex already exists; it prevents duplicate parallel edges.
-                                    bool NotAlreadyInOutput = false;
+                                    // True when an edge from this vertex already exists; it
+                                    // prevents duplicate parallel edges.
+                                    bool AlreadyInOutput = false;
                                     foreach (var edge in NewVertexNeighbour.GetInputEdges)
                                     {
-                                        if (edge.GetOutVertex.VertexData.Equals(Vertex.VertexData)) NotAlreadyInOutput = true;
+                                        if (edge.GetOutVertex.VertexData.Equals(Vertex.VertexData)) AlreadyInOutput = true;
                                     }
-                                    if (!NotAlreadyInOutput)
+                                    if (!AlreadyInOutput)
                                     {
                                         NewVertexNeighbour.ConnectVertex(Vertex, new EdgeData_Heuristic(1), false);
                                     }
@@ -304,12 +304,12 @@ namespace SimulacniProstredi.Algoritmy
                             {
                                 if (NewVertexNeighbour != null)
                                 {
-                                    bool NotAlreadyInOutput = false;
+                                    bool AlreadyInOutput = false;
                                     foreach (var edge in NewVertexNeighbour.GetInputEdges)
                                     {
-                                        if (edge.GetOutVertex.VertexData.Equals(Vertex.VertexData)) NotAlreadyInOutput = true;
+                                        if (edge.GetOutVertex.VertexData.Equals(Vertex.VertexData)) AlreadyInOutput = true;
                                     }
-                                    if (!NotAlreadyInOutput)
+                                    if (!AlreadyInOutput)
                                     {
                                         NewVertexNeighbour.ConnectVertex(Vertex, new EdgeData_Heuristic(1073741823), false);
                                     }
@@ -334,19 +334,19 @@ namespace SimulacniProstredi.Algoritmy
         {
             if (Incons.Count() > 0)
             {
-                double TEMP = double.MaxValue;
-                int ivalue = 0;
-                int temp = -1;
+                double MinCost = double.MaxValue;
+                int j = 0;
+                int index = -1;
                 foreach (var item in Incons)
                 {
-                    if (item.VertexData.Getg + item.VertexData.Geth < TEMP)
+                    if (item.VertexData.Getg + item.VertexData.Geth < MinCost)
                     {
-                        TEMP = (double)item.VertexData.Getg + (double)item.VertexData.Geth;
-                        temp = ivalue;
+                        MinCost = (double)item.VertexData.Getg + (double)item.VertexData.Geth;
+                        index = j;
                     }
-                    ivalue++;
+                    j++;
                 }
-                Vertex < VertexData_State_ADA, EdgeData_Heuristic> testVert = Incons[temp];
+                Vertex < VertexData_State_ADA, EdgeData_Heuristic> testVert = Incons[index];
                 if (SmallestState.VertexData.Getg + SmallestState.VertexData.Geth < testVert.VertexData.Geth + testVert.VertexData.Getg)
                 {
                     InflationFactor = Math.Min(InflationFactor,
@@ -431,17 +431,17 @@ namespace SimulacniProstredi.Algoritmy
                     if(!e.GetIntoVertex.VertexData.Equals(Start.VertexData))
                     {
                         int tempmin = e.GetIntoVertex.GetInputEdges[0].GetOutVertex.VertexData.Getv + e.GetIntoVertex.GetInputEdges[0].EdgeData.GetCost;
-                        int temp = 0;
+                        int index = 0;
                         for (int i = 1; i < e.GetIntoVertex.GetInputEdges.Count(); i++)
                         {
                             if (e.GetIntoVertex.GetInputEdges[i].GetOutVertex.VertexData.Getv + e.GetIntoVertex.GetInputEdges[i].EdgeData.GetCost < tempmin)
                             {
                                 tempmin = e.GetIntoVertex.GetInputEdges[i].GetOutVertex.VertexData.Getv + e.GetIntoVertex.GetInputEdges[i].EdgeData.GetCost;
-                                temp = i;
+                                index = i;
                             }
                         }
-                        e.GetIntoVertex.VertexData.SetBp = e.GetIntoVertex.GetInputEdges[temp].GetOutVertex;
-                        e.GetIntoVertex.VertexData.Setg = e.GetIntoVertex.VertexData.GetBp.VertexData.Getv + e.GetIntoVertex.GetInputEdges[temp].EdgeData.GetCost;
+                        e.GetIntoVertex.VertexData.SetBp = e.GetIntoVertex.GetInputEdges[index].GetOutVertex;
+                        e.GetIntoVertex.VertexData.Setg = e.GetIntoVertex.VertexData.GetBp.VertexData.Getv + e.GetIntoVertex.GetInputEdges[index].EdgeData.GetCost;
                         Key(e.GetIntoVertex);
                     }
                 });

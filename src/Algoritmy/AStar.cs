@@ -60,22 +60,22 @@ namespace SimulacniProstredi.Algoritmy
             while (!Found && Open.Count > 0)
             {
                 double tmpLowest = Double.MaxValue;
-                // a counts the position in Open and b keeps the index of the cheapest entry; Open
-                // is non-empty here, so b is set before Open[b] is read.
-                int a = 0;
-                int b = -1;
+                // j counts the position in Open and index keeps that of the cheapest entry; Open is
+                // non-empty here, so index is set before Open[index] is read.
+                int j = 0;
+                int index = -1;
                 foreach (Vertex<VertexData_State_Astar, EdgeData_Heuristic> O in Open)
                 {
                     // Strict less-than keeps the earliest vertex among equal costs.
                     if (O.VertexData.Cost < tmpLowest)
                     {
                         tmpLowest = O.VertexData.Cost;
-                        b = a;
+                        index = j;
                     }
-                    a++;
+                    j++;
                 }
-                tmpLowestCost = Open[b];
-                Open.RemoveAt(b);
+                tmpLowestCost = Open[index];
+                Open.RemoveAt(index);
                 Vertex<VertexData_State_Astar, EdgeData_Heuristic> CurrentV = tmpLowestCost;
                 Close.Add(CurrentV);
                 List<VertexData_State_Astar> l = CurrentV.VertexData.Expand();

@@ -159,16 +159,16 @@ namespace SimulacniProstredi.Algoritmy
 
                         if (AlreadyExpanded != null)
                         {
-                            bool Annoter = false;
+                            bool ExistEdge = false;
 
                             foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> a in AlreadyExpanded.GetOutputEdges)
                             {
                                 if (a.GetIntoVertex.VertexData.Equals(inVertex.VertexData))
-                                    Annoter = true;
+                                    ExistEdge = true;
                             }
                             // An edge is added only if this neighbour has no edge into inVertex
                             // yet. This keeps repeated expansions from creating parallel edges.
-                            if (Annoter == false)
+                            if (ExistEdge == false)
                             {
                                 AlreadyExpanded.ConnectVertex(inVertex, new EdgeData_Heuristic(1), true);
                             }
@@ -197,15 +197,15 @@ namespace SimulacniProstredi.Algoritmy
                         if (AlreadyExpanded != null)
                         {
 
-                            bool Annoter = false;
+                            bool ExistEdge = false;
 
                             foreach (Edge<VertexData_State_DLite, EdgeData_Heuristic> a in AlreadyExpanded.GetOutputEdges)
                             {
                                 if (a.GetIntoVertex.VertexData.Equals(inVertex.VertexData))
-                                    Annoter = true;
+                                    ExistEdge = true;
                             }
 
-                            if (Annoter == false)
+                            if (ExistEdge == false)
                             {
                                 AlreadyExpanded.ConnectVertex(inVertex, new EdgeData_Heuristic(VALUE_OF_INFINITY), true);
                             }

@@ -73,9 +73,9 @@ namespace SimulacniProstredi.GUI
         /// Draws a 3x3 square of MarkColor with the centre pixel in PointColor. The point must be
         /// at least one pixel in from every bitmap edge, or SetPixel throws.
         /// </summary>
-        public static Bitmap PaintMark(Bitmap inBitman,Point inPoint, Color PointColor,Color MarkColor)
+        public static Bitmap PaintMark(Bitmap inBitmap,Point inPoint, Color PointColor,Color MarkColor)
         {
-            Bitmap MarkBitmap = inBitman;
+            Bitmap MarkBitmap = inBitmap;
             for (int i = -1; i <= 1; i++)
             {
                 for (int j = -1; j <= 1; j++)

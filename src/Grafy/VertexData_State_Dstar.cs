@@ -88,10 +88,10 @@ namespace SimulacniProstredi.Grafy
 
         private void ComputeBias()
         {
-            int[] stew = new int[2];
+            int[] newBias = new int[2];
 
-            stew[0] = Math.Abs(Convert.ToInt32(this.x - this.y));
-            stew[1] = Math.Abs(Convert.ToInt32(this.StateOfInsertion.VertexData.X - this.StateOfInsertion.VertexData.Y));
+            newBias[0] = Math.Abs(Convert.ToInt32(this.x - this.y));
+            newBias[1] = Math.Abs(Convert.ToInt32(this.StateOfInsertion.VertexData.X - this.StateOfInsertion.VertexData.Y));
         }
 
         public VertexData_State_Dstar(double inX, double inY, VertexData_State_Dstar inGoal)
