@@ -56,7 +56,7 @@ namespace SimulacniProstredi
             Vertex<inDataV, inDataE> vertex = new Vertex<inDataV, inDataE>(a);
             // The edge reference isn't kept here; the link between the two vertices exists only
             // through what the Edge constructor records.
-            Edge<inDataV, inDataE> edge = new Edge<inDataV, inDataE>(b, this, vertex);
+            new Edge<inDataV, inDataE>(b, this, vertex);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace SimulacniProstredi
         public void AddPrevVertex(inDataV a, inDataE b)
         {
             Vertex<inDataV, inDataE> vertex = new Vertex<inDataV, inDataE>(a);
-            Edge<inDataV, inDataE> edge = new Edge<inDataV, inDataE>(b, vertex, this);
+            new Edge<inDataV, inDataE>(b, vertex, this);
         }
 
         public void ConnectVertex(Vertex<inDataV, inDataE> VertexToConnect, inDataE a, bool IsItNextVertex)
@@ -77,11 +77,11 @@ namespace SimulacniProstredi
             // successor.
             if (IsItNextVertex == false)
             {
-                Edge<inDataV, inDataE> edge = new Edge<inDataV, inDataE>(a, VertexToConnect, this);
+                new Edge<inDataV, inDataE>(a, VertexToConnect, this);
             }
             else
             {
-                Edge<inDataV, inDataE> edge = new Edge<inDataV, inDataE>(a, this, VertexToConnect);
+                new Edge<inDataV, inDataE>(a, this, VertexToConnect);
             }
             
         }
@@ -152,7 +152,7 @@ namespace SimulacniProstredi
         /// <param name="TargetVertex">Cilovy vertex</param>
         public void AddNextEdge(inDataE a, Vertex<inDataV, inDataE> TargetVertex)
         {
-            Edge<inDataV, inDataE> edge = new Edge<inDataV, inDataE>(a, this, TargetVertex);
+            new Edge<inDataV, inDataE>(a, this, TargetVertex);
         }
 
 

@@ -328,7 +328,7 @@ namespace SimulacniProstredi.Algoritmy
         /// <summary>
         /// Lowers the factor toward the bound g(goal) / min(g + h) over the smallest open state and
         /// the Incons states. Math.Min means the factor never rises here. The division happens in
-        /// integers before the cast, so for example 10 / 12 gives 0, not 0.83.
+        /// integers before the conversion, so for example 10 / 12 gives 0, not 0.83.
         /// </summary>
         void DecreaseInflationFactor()
         {
@@ -341,7 +341,7 @@ namespace SimulacniProstredi.Algoritmy
                 {
                     if (item.VertexData.Getg + item.VertexData.Geth < MinCost)
                     {
-                        MinCost = (double)item.VertexData.Getg + (double)item.VertexData.Geth;
+                        MinCost = item.VertexData.Getg + item.VertexData.Geth;
                         index = j;
                     }
                     j++;
@@ -350,18 +350,18 @@ namespace SimulacniProstredi.Algoritmy
                 if (SmallestState.VertexData.Getg + SmallestState.VertexData.Geth < testVert.VertexData.Geth + testVert.VertexData.Getg)
                 {
                     InflationFactor = Math.Min(InflationFactor,
-                        (double)(Goal.VertexData.Getg / (SmallestState.VertexData.Getg + SmallestState.VertexData.Geth)));
+                        Goal.VertexData.Getg / (SmallestState.VertexData.Getg + SmallestState.VertexData.Geth));
                 }
                 else
                 {
                     InflationFactor = Math.Min(InflationFactor,
-                        (double)(Goal.VertexData.Getg / (testVert.VertexData.Geth + testVert.VertexData.Getg)));
+                        Goal.VertexData.Getg / (testVert.VertexData.Geth + testVert.VertexData.Getg));
                 }
             }
             else
             {
                 InflationFactor = Math.Min(InflationFactor,
-                    (double)(Goal.VertexData.Getg / (SmallestState.VertexData.Getg + SmallestState.VertexData.Geth)));
+                    Goal.VertexData.Getg / (SmallestState.VertexData.Getg + SmallestState.VertexData.Geth));
 
             }
         }

@@ -154,7 +154,7 @@ namespace SimulacniProstredi.Algoritmy
                             // Removes any entry with the same coordinates first, so Open keeps one
                             // entry per cell.
                             Open.Remove(Open.Find((Vertex<VertexData_State_ARA, EdgeData_Heuristic> v) => { return (v.VertexData.Equals(e.GetIntoVertex.VertexData)); }));
-                            Open.Add(e.GetIntoVertex); ;
+                            Open.Add(e.GetIntoVertex);
                         }
 
                     }

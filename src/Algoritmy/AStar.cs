@@ -56,7 +56,6 @@ namespace SimulacniProstredi.Algoritmy
             AllNodesList = new List<Vertex<VertexData_State_Astar, EdgeData_Heuristic>>();
             bool Found = false;
             Open.Add(Graph.InitialVertex);
-            Vertex<VertexData_State_Astar, EdgeData_Heuristic> tmpLowestCost = null;
             while (!Found && Open.Count > 0)
             {
                 double tmpLowest = Double.MaxValue;
@@ -74,9 +73,8 @@ namespace SimulacniProstredi.Algoritmy
                     }
                     j++;
                 }
-                tmpLowestCost = Open[index];
+                Vertex<VertexData_State_Astar, EdgeData_Heuristic> CurrentV = Open[index];
                 Open.RemoveAt(index);
-                Vertex<VertexData_State_Astar, EdgeData_Heuristic> CurrentV = tmpLowestCost;
                 Close.Add(CurrentV);
                 List<VertexData_State_Astar> l = CurrentV.VertexData.Expand();
                 foreach (VertexData_State_Astar p in l)

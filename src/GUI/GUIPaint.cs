@@ -60,13 +60,12 @@ namespace SimulacniProstredi.GUI
 
         public static PictureBox CreateFrame(PictureBox inPictureBox)
         {
-            PictureBox ThisPictureBox = inPictureBox;
-            using (var graphics = Graphics.FromImage(ThisPictureBox.Image))
+            using (var graphics = Graphics.FromImage(inPictureBox.Image))
             {
-                var points = new[] { new Point(0, 0), new Point(ThisPictureBox.Width, 0), new Point(ThisPictureBox.Width, ThisPictureBox.Height), new Point(0, ThisPictureBox.Height) };
+                var points = new[] { new Point(0, 0), new Point(inPictureBox.Width, 0), new Point(inPictureBox.Width, inPictureBox.Height), new Point(0, inPictureBox.Height) };
                 graphics.DrawPolygon(new Pen(Scene.ObstacleColor, 4), points);
             }
-            return ThisPictureBox;
+            return inPictureBox;
         }
 
         /// <summary>
@@ -75,15 +74,14 @@ namespace SimulacniProstredi.GUI
         /// </summary>
         public static Bitmap PaintMark(Bitmap inBitmap,Point inPoint, Color PointColor,Color MarkColor)
         {
-            Bitmap MarkBitmap = inBitmap;
             for (int i = -1; i <= 1; i++)
             {
                 for (int j = -1; j <= 1; j++)
-                    MarkBitmap.SetPixel(inPoint.X + i, inPoint.Y + j, MarkColor);
+                    inBitmap.SetPixel(inPoint.X + i, inPoint.Y + j, MarkColor);
             }
 
-            MarkBitmap.SetPixel(inPoint.X, inPoint.Y, PointColor);
-            return MarkBitmap;
+            inBitmap.SetPixel(inPoint.X, inPoint.Y, PointColor);
+            return inBitmap;
         }
 
 

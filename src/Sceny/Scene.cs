@@ -82,7 +82,7 @@ namespace SimulacniProstredi.Sceny
             // Convert.ToInt32 rounds half to even. A row height below 1 would round to 0 and make
             // the divisions on the next lines throw, so PointsOfLatticeDistance must be at least
             // 1.
-            PointsOfLatticeDistanceY = Convert.ToInt32(Math.Sqrt(Convert.ToDouble(((3 * (Math.Pow(Convert.ToDouble(PointsOfLatticeDistance), 2))) / 4))));
+            PointsOfLatticeDistanceY = Convert.ToInt32(Math.Sqrt(3 * Math.Pow(PointsOfLatticeDistance, 2) / 4));
             // Integer division drops the partial column and row at the right and bottom edges.
             MaxMapSize = new Point(GridBmpNoPath.Width / PointsOfLatticeDistance, GridBmpNoPath.Height / PointsOfLatticeDistanceY);
             PointsOfHexagonalLattice = new Point[MaxMapSize.X, MaxMapSize.Y];
@@ -408,8 +408,8 @@ namespace SimulacniProstredi.Sceny
                     // The loop bound Count - 1 leaves out the last element of the list.
                     for (int j = 0; j < searchedStates.Count - 1; j++)
                     {
-                        if (GridBmpNoPath.GetPixel(Convert.ToInt32(searchedStates[j].X), Convert.ToInt32(searchedStates[j].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                        else GridBmpWithPath.SetPixel(Convert.ToInt32(searchedStates[j].X), Convert.ToInt32(searchedStates[j].Y), Scene.NewlySearchedColor);
+                        if (GridBmpNoPath.GetPixel(searchedStates[j].X, searchedStates[j].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                        else GridBmpWithPath.SetPixel(searchedStates[j].X, searchedStates[j].Y, Scene.NewlySearchedColor);
                     }
                 }
 
@@ -449,13 +449,13 @@ namespace SimulacniProstredi.Sceny
                     // the two sets overlap, the newly searched colour is the one left visible.
                     for (int i = 0; i < searchedStates.Count - 1; i++)
                     {
-                        if (GridBmpNoPath.GetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                        else GridBmpWithPath.SetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y), Scene.SearchedColor);
+                        if (GridBmpNoPath.GetPixel(searchedStates[i].X, searchedStates[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                        else GridBmpWithPath.SetPixel(searchedStates[i].X, searchedStates[i].Y, Scene.SearchedColor);
                     }
                     for (int i = 0; i < newlySearchedStates.Count - 1; i++)
                     {
-                        if (GridBmpNoPath.GetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                        else GridBmpWithPath.SetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y), Scene.NewlySearchedColor);
+                        if (GridBmpNoPath.GetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                        else GridBmpWithPath.SetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y, Scene.NewlySearchedColor);
                     }
 
                 }
@@ -507,13 +507,13 @@ namespace SimulacniProstredi.Sceny
                 {
                     for (int i = 0; i < searchedStates.Count - 1; i++)
                     {
-                        if (GridBmpNoPath.GetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                        else GridBmpWithPath.SetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y), Scene.SearchedColor);
+                        if (GridBmpNoPath.GetPixel(searchedStates[i].X, searchedStates[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                        else GridBmpWithPath.SetPixel(searchedStates[i].X, searchedStates[i].Y, Scene.SearchedColor);
                     }
                     for (int i = 0; i < newlySearchedStates.Count - 1; i++)
                     {
-                        if (GridBmpNoPath.GetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                        else GridBmpWithPath.SetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y), Scene.NewlySearchedColor);
+                        if (GridBmpNoPath.GetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                        else GridBmpWithPath.SetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y, Scene.NewlySearchedColor);
                     }
                 }
 
@@ -555,9 +555,9 @@ namespace SimulacniProstredi.Sceny
                 {
                     for (int i = 0; i < searchedStates.Count - 1; i++)
                     {
-                        if (GridBmpNoPath.GetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y)).ToArgb() ==
+                        if (GridBmpNoPath.GetPixel(searchedStates[i].X, searchedStates[i].Y).ToArgb() ==
                             Scene.ObstacleColor.ToArgb()) continue;
-                        else GridBmpWithPath.SetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y), Scene.NewlySearchedColor);
+                        else GridBmpWithPath.SetPixel(searchedStates[i].X, searchedStates[i].Y, Scene.NewlySearchedColor);
                     }
                 }
 
@@ -582,8 +582,8 @@ namespace SimulacniProstredi.Sceny
                     {
                         for (int i = 0; i < searchedStates.Count - 1; i++)
                         {
-                            if (GridBmpNoPath.GetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                            else GridBmpWithPath.SetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y), Scene.SearchedColor);
+                            if (GridBmpNoPath.GetPixel(searchedStates[i].X, searchedStates[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                            else GridBmpWithPath.SetPixel(searchedStates[i].X, searchedStates[i].Y, Scene.SearchedColor);
                         }
                     }
 
@@ -628,13 +628,13 @@ namespace SimulacniProstredi.Sceny
                     {
                         for (int i = 0; i < searchedStates.Count - 1; i++)
                         {
-                            if (GridBmpNoPath.GetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                            else GridBmpWithPath.SetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y), Scene.SearchedColor);
+                            if (GridBmpNoPath.GetPixel(searchedStates[i].X, searchedStates[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                            else GridBmpWithPath.SetPixel(searchedStates[i].X, searchedStates[i].Y, Scene.SearchedColor);
                         }
                         for (int i = 0; i < newlySearchedStates.Count - 1; i++)
                         {
-                            if (GridBmpNoPath.GetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                            else GridBmpWithPath.SetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y), Scene.NewlySearchedColor);
+                            if (GridBmpNoPath.GetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                            else GridBmpWithPath.SetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y, Scene.NewlySearchedColor);
                         }
                     }
 
@@ -662,8 +662,8 @@ namespace SimulacniProstredi.Sceny
                     {
                         for (int i = 0; i < Temp.Count - 1; i++)
                         {
-                            if (GridBmpNoPath.GetPixel(Convert.ToInt32(Temp[i].X), Convert.ToInt32(Temp[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                            else GridBmpWithPath.SetPixel(Convert.ToInt32(Temp[i].X), Convert.ToInt32(Temp[i].Y), Scene.SearchedColor);
+                            if (GridBmpNoPath.GetPixel(Temp[i].X, Temp[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                            else GridBmpWithPath.SetPixel(Temp[i].X, Temp[i].Y, Scene.SearchedColor);
                         }
                     }
 
@@ -679,14 +679,14 @@ namespace SimulacniProstredi.Sceny
                     {
                         for (int i = 0; i < searchedStates.Count - 1; i++)
                         {
-                            if (GridBmpNoPath.GetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                            else GridBmpWithPath.SetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y), Scene.SearchedColor);
+                            if (GridBmpNoPath.GetPixel(searchedStates[i].X, searchedStates[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                            else GridBmpWithPath.SetPixel(searchedStates[i].X, searchedStates[i].Y, Scene.SearchedColor);
                         }
 
                         for (int i = 0; i < newlySearchedStates.Count - 1; i++)
                         {
-                            if (GridBmpNoPath.GetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y)).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
-                            else GridBmpWithPath.SetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y), Scene.NewlySearchedColor);
+                            if (GridBmpNoPath.GetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y).ToArgb() == Scene.ObstacleColor.ToArgb()) continue;
+                            else GridBmpWithPath.SetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y, Scene.NewlySearchedColor);
                         }
                     }
 
@@ -740,15 +740,15 @@ namespace SimulacniProstredi.Sceny
                 {
                     for (int i = 0; i < searchedStates.Count - 1; i++)
                     {
-                        if (GridBmpNoPath.GetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y)).ToArgb() ==
+                        if (GridBmpNoPath.GetPixel(searchedStates[i].X, searchedStates[i].Y).ToArgb() ==
                             Scene.ObstacleColor.ToArgb()) continue;
-                        else GridBmpWithPath.SetPixel(Convert.ToInt32(searchedStates[i].X), Convert.ToInt32(searchedStates[i].Y), Scene.SearchedColor);
+                        else GridBmpWithPath.SetPixel(searchedStates[i].X, searchedStates[i].Y, Scene.SearchedColor);
                     }
                     for (int i = 0; i < newlySearchedStates.Count - 1; i++)
                     {
-                        if (GridBmpNoPath.GetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y)).ToArgb() ==
+                        if (GridBmpNoPath.GetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y).ToArgb() ==
                             Scene.ObstacleColor.ToArgb()) continue;
-                        else GridBmpWithPath.SetPixel(Convert.ToInt32(newlySearchedStates[i].X), Convert.ToInt32(newlySearchedStates[i].Y), Scene.NewlySearchedColor);
+                        else GridBmpWithPath.SetPixel(newlySearchedStates[i].X, newlySearchedStates[i].Y, Scene.NewlySearchedColor);
                     }
                 }
 

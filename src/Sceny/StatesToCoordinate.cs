@@ -80,7 +80,7 @@ namespace SimulacniProstredi.Sceny
 
                         for (int i = 0; i < StorePoints.Count; i++)
                         {
-                            sw.WriteLine(string.Format("X: {0} Y: {1}", Convert.ToString(StorePoints[i].X), Convert.ToString(StorePoints[i].Y)));                        
+                            sw.WriteLine(string.Format("X: {0} Y: {1}", StorePoints[i].X, StorePoints[i].Y));                        
                         }
 
                         sw.Close();
